@@ -48,6 +48,7 @@ public class Scene7 : MonoBehaviour
 	}
 	public void btn_call()
 	{
+		StartCoroutine ("btn_fun");
 	}
 
 	/// <summary>
