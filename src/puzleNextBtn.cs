@@ -16,6 +16,7 @@ public class puzleNextBtn : MonoBehaviour {
 	void OnEnable () {
 		GameManager.Instance.complete = false;
 		GameManager.Instance.bstart = false;
+		GameManager.Instance.counter = 0;
 		clock.SetActive (true);
 		fade.SetActive (true);
 	}
