@@ -77,11 +77,11 @@ public class Scene1 : MonoBehaviour {
 			GameObject.Find ("btn_snd").GetComponent<AudioSource> ().Play ();
 			if (GameManager.Instance.btn_int != 16) {
 				
+				start = start + 4;
+				end = end + 4;
 				// This is started by name, so renaming the coroutine would break this call without
 				// a compile error.
 				StartCoroutine ("callNextObjectS");
-				start = start + 4;
-				end = end + 4;
 			}
 			else{
 					for (int i = 13; i <= 16; i++) {
