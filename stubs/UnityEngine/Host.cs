@@ -21,7 +21,6 @@ namespace StandIn
 		/// <summary>The player setting that Application.identifier reads.</summary>
 		public static string identifier = "";
 
-		public static double time { get { return Engine.time; } }
 		public static string loadedScene { get; private set; }
 
 		/// <summary>Clears the scene, the settings, the saved prefs and what was kept.</summary>
@@ -113,12 +112,6 @@ namespace StandIn
 		public static void Release ()
 		{
 			Engine.releasePending = true;
-		}
-
-		public static void SetScreen (int width, int height)
-		{
-			Engine.screenWidth = width;
-			Engine.screenHeight = height;
 		}
 	}
 }

@@ -198,11 +198,6 @@ namespace UnityEngine
 				Debug.LogError ("Coroutine '" + methodName + "' couldn't be started!");
 		}
 
-		public void StartCoroutine (IEnumerator routine)
-		{
-			Engine.StartRoutine (this, routine);
-		}
-
 		public void Invoke (string methodName, float time)
 		{
 			Engine.invokes.Add (new Engine.Invocation { owner = this, method = methodName, at = Engine.time + time });

@@ -45,10 +45,6 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public Vector3 (float x, float y) : this (x, y, 0)
-		{
-		}
-
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -133,11 +129,10 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool useGravity = true;
-		public Vector3 force;
 
-		public void AddForce (Vector3 f)
+		// No forces are simulated.
+		public void AddForce (Vector3 force)
 		{
-			force += f;
 		}
 	}
 
@@ -243,7 +238,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return Engine.deltaTime; } }
-		public static float time { get { return (float)Engine.time; } }
 	}
 
 	public static class Application
