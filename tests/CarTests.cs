@@ -3,16 +3,15 @@ using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Stage;
 
 public class CarTests
 {
 	static GameObject sw;
 
-	static GameObject O (string n) => GameObject.Find (n);
+	static T Get<T> (string n) => Find (n).GetComponent<T> ();
 
-	static T C<T> (string n) => O (n).GetComponent<T> ();
-
-	static GameObject Mk (string names, params Type[] t)
+	static GameObject Make (string names, params Type[] t)
 	{
 		GameObject g = null;
 		foreach (string n in names.Split ())
@@ -49,18 +48,18 @@ public class CarTests
 	static void BuildScene2 ()
 	{
 		Stage.Build (() => {
-			Mk ("click oil_snd prt_snd dent_snd", typeof (AudioSource));
-			Mk ("final_prt red_prt", typeof (ParticleSystem));
-			Mk ("boy pop blade hands1 tilt1 dents dust m_paint");
-			Stage.Obj ("indeer-car", Mk ("car").transform, 0, 0);
-			Mk ("hands", typeof (SpriteRenderer));
-			Mk ("oil_anim", typeof (Animator)).GetComponent<Animator> ().enabled = false;
-			GameObject m = Mk ("main_obj"), rot = Mk ("rotater", typeof (RotatorZ));
+			Make ("click oil_snd prt_snd dent_snd", typeof (AudioSource));
+			Make ("final_prt red_prt", typeof (ParticleSystem));
+			Make ("boy pop blade hands1 tilt1 dents dust m_paint");
+			Stage.Obj ("indeer-car", Make ("car").transform, 0, 0);
+			Make ("hands", typeof (SpriteRenderer));
+			Make ("oil_anim", typeof (Animator)).GetComponent<Animator> ().enabled = false;
+			GameObject m = Make ("main_obj"), rot = Make ("rotater", typeof (RotatorZ));
 			Scene2 s = m.AddComponent<Scene2> ();
-			s.next = Mk ("next");
-			s.back = Mk ("back");
-			s.pop_up = Mk ("pop_up");
-			s.oil_bar = Mk ("oil_bar");
+			s.next = Make ("next");
+			s.back = Make ("back");
+			s.pop_up = Make ("pop_up");
+			s.oil_bar = Make ("oil_bar");
 			Stage.Obj ("bar", s.oil_bar.transform, 0, 0, typeof (Image)).GetComponent<Image> ().fillAmount = 0;
 			s.oil_bar.SetActive (false);
 			sw = s.switchBtn = Stage.Button ("switch", m, "_onMachine", false);
@@ -79,16 +78,16 @@ public class CarTests
 			{
 				dynamic d = Item (n, x, t, typeof (SpriteRenderer), typeof (BoxCollider)).GetComponent<MonoBehaviour> ();
 				d.switchBtn = sw;
-				d.machine = O (machine);
+				d.machine = Find (machine);
 				d.rotater = rot;
-				d._sound = C<AudioSource> ("dent_snd");
+				d._sound = Get<AudioSource> ("dent_snd");
 				d._on = new Sprite ();
 				d.enabled = false;
 				return d;
 			}
 			It ("dent-2", typeof (dentremover), "dents", 0).nextObj = It ("dent-3", typeof (dentremover), "dents", 1).gameObject;
 			It ("dt3", typeof (dustremover), "dust", 2).nextObj = It ("dt4", typeof (dustremover), "dust", 3).gameObject;
-			C<dentremover> ("dent-3").lastItem = C<dustremover> ("dt4").lastItem = true;
+			Get<dentremover> ("dent-3").lastItem = Get<dustremover> ("dt4").lastItem = true;
 			It ("dull-body", typeof (colormyobject), "m_paint", 4);
 		});
 	}
@@ -98,33 +97,33 @@ public class CarTests
 	{
 		CarScript c = null;
 		Stage.Build (() => {
-			Mk ("car_snd click prt_snd", typeof (AudioSource));
-			Mk ("final_prt", typeof (ParticleSystem));
-			Mk ("car tyre1 tyre2 hand boy pop");
-			GameObject m = Mk ("main_obj");
+			Make ("car_snd click prt_snd", typeof (AudioSource));
+			Make ("final_prt", typeof (ParticleSystem));
+			Make ("car tyre1 tyre2 hand boy pop");
+			GameObject m = Make ("main_obj");
 			c = m.AddComponent<CarScript> ();
-			c.next = Mk ("next");
-			c.back = Mk ("back");
-			c.pop_up = Mk ("pop_up");
-			foreach (GameObject g in new [] { c.case1 = Mk ("on1"), c.case2 = Mk ("on2"), c.fil_case1 = Mk ("fil1"), c.fil_case2 = Mk ("fil2") })
+			c.next = Make ("next");
+			c.back = Make ("back");
+			c.pop_up = Make ("pop_up");
+			foreach (GameObject g in new [] { c.case1 = Make ("on1"), c.case2 = Make ("on2"), c.fil_case1 = Make ("fil1"), c.fil_case2 = Make ("fil2") })
 				g.SetActive (g.name [0] == 'f');
 			Stage.Button ("btn1", m, "buton_fun").transform.position = new Vector3 (-8, 0.9f, 0);
 			Drag ("case1", -8, -3, 1);
 			Drag ("case2", -8, -4.5f, 3);
 		});
 		Host.Run (8.2);
-		At (O ("car"), 2.1f, -1.3f);
-		Assert.Null (C<iTween> ("tyre1"));
-		At (O ("btn1"), -4.15f, 0.9f);
-		Stage.Tap (O ("btn1"));
+		At (Find ("car"), 2.1f, -1.3f);
+		Assert.Null (Get<iTween> ("tyre1"));
+		At (Find ("btn1"), -4.15f, 0.9f);
+		Stage.Tap (Find ("btn1"));
 		Host.Run (1.5);
-		Stage.Drag (O ("case1"), 1, 0);
+		Stage.Drag (Find ("case1"), 1, 0);
 		Assert.True (c.case1.activeSelf && !c.fil_case1.activeSelf);
 		Host.Run (1);
-		Stage.Drag (O ("case2"), 3, 0);
+		Stage.Drag (Find ("case2"), 3, 0);
 		Host.Run (3);
 		Assert.True (c.case2.activeSelf && !c.fil_case2.activeSelf);
-		At (O ("car"), 10, -1.3f);
+		At (Find ("car"), 10, -1.3f);
 		At (c.next, 4.09f, -2.89f);
 		Stage.NoErrors ();
 	}
@@ -134,33 +133,33 @@ public class CarTests
 	{
 		BuildScene2 ();
 		Host.Run (4.6);
-		At (O ("btn1"), -4.15f, 0.9f);
-		Stage.Tap (O ("btn1"));
+		At (Find ("btn1"), -4.15f, 0.9f);
+		Stage.Tap (Find ("btn1"));
 		Host.Run (3);
 		foreach (string b in new [] { "btn2", "btn4" }) {
 			Stage.Tap (sw);
 			Host.Run (8);
 			Stage.Tap (sw);
 			Host.Run (8);
-			Stage.Tap (O (b));
+			Stage.Tap (Find (b));
 			Host.Run (3);
 		}
-		Stage.Drag (O ("oil_filler"), -2.5f, -1.5f);
+		Stage.Drag (Find ("oil_filler"), -2.5f, -1.5f);
 		Host.Run (6);
-		O ("main_obj").SendMessage ("painter_buton");
+		Find ("main_obj").SendMessage ("painter_buton");
 		Host.Run (2.5);
 		Stage.Tap (sw);
-		RotatorZ r = C<RotatorZ> ("rotater");
+		RotatorZ r = Get<RotatorZ> ("rotater");
 		float z = r.transform.localEulerAngles.z;
 		Host.Run (11);
 		Assert.False (r.enabled || z == r.transform.localEulerAngles.z);
-		Stage.Tap (O ("btn5"));
+		Stage.Tap (Find ("btn5"));
 		Host.Run (4);
-		Stage.Tap (O ("btn6"));
+		Stage.Tap (Find ("btn6"));
 		Host.Run (4);
-		At (O ("next"), 4.24f, -2.88f);
-		Assert.Equal (-1, O ("car").transform.position.x);
-		Assert.Equal (3.55f, O ("indeer-car").transform.localPosition.x);
+		At (Find ("next"), 4.24f, -2.88f);
+		Assert.Equal (-1, Find ("car").transform.position.x);
+		Assert.Equal (3.55f, Find ("indeer-car").transform.localPosition.x);
 		Stage.NoErrors ();
 	}
 
@@ -171,19 +170,19 @@ public class CarTests
 		string[] s = "dent_remover dent-2 dent-3 btn2 dust_remover dt3 dt4 btn4".Split ();
 		tk2dButton b = sw.GetComponent<tk2dButton> ();
 		for (int k = 0; k < 8; k += 4) {
-			GameObject a = O (s [k + 1]);
-			O ("main_obj").SendMessage (s [k]);
+			GameObject a = Find (s [k + 1]);
+			Find ("main_obj").SendMessage (s [k]);
 			Host.Run (3);
 			Assert.Same (a, b.targetObject);
 			Stage.Tap (sw);
 			Host.Run (8);
 			Assert.False (a.activeSelf);
-			Assert.Same (O (s [k + 2]), b.targetObject);
+			Assert.Same (Find (s [k + 2]), b.targetObject);
 			Assert.True (b.enabled);
-			At (O (s [k + 3]), -8, 0.9f);
+			At (Find (s [k + 3]), -8, 0.9f);
 			Stage.Tap (sw);
 			Host.Run (8);
-			At (O (s [k + 3]), -4.15f, 0.9f);
+			At (Find (s [k + 3]), -4.15f, 0.9f);
 			Assert.False (b.enabled);
 		}
 		Stage.NoErrors ();
@@ -193,23 +192,23 @@ public class CarTests
 	public void OilCanReturnsOutsideAndAFullBarStopsOilingOnce ()
 	{
 		BuildScene2 ();
-		O ("main_obj").SendMessage ("oil_buton");
+		Find ("main_obj").SendMessage ("oil_buton");
 		Host.Run (2.6);
-		GameObject can = O ("oil_filler");
+		GameObject can = Find ("oil_filler");
 		Stage.Drag (can, 0, 0);
 		Host.Run (1);
 		At (can, -3.6f, -2.26f);
-		Assert.False (GameManager.Instance.oil_bool || C<Animator> ("oil_anim").enabled);
-		Assert.Equal (0, C<Image> ("bar").fillAmount);
+		Assert.False (GameManager.Instance.oil_bool || Get<Animator> ("oil_anim").enabled);
+		Assert.Equal (0, Get<Image> ("bar").fillAmount);
 		Stage.Drag (can, -2.5f, -1.5f);
 		At (can, -1.98f, -1.75f);
 		Assert.True (GameManager.Instance.oil_bool);
 		Host.Run (3.4);
-		Assert.False (GameManager.Instance.oil_bool || C<AudioSource> ("oil_snd").isPlaying);
-		Assert.Null (O ("oil_bar"));
+		Assert.False (GameManager.Instance.oil_bool || Get<AudioSource> ("oil_snd").isPlaying);
+		Assert.Null (Find ("oil_bar"));
 		Host.Run (2);
 		At (can, -3.6f, -5);
-		At (O ("btn4"), -4.15f, 0.9f);
+		At (Find ("btn4"), -4.15f, 0.9f);
 		Stage.NoErrors ();
 	}
 
@@ -217,9 +216,9 @@ public class CarTests
 	public void DustToolRubsThreeAwayAndColorTagPlaysEffects ()
 	{
 		Stage.Build (() => {
-			Mk ("click prt_snd dent_snd", typeof (AudioSource));
-			Mk ("final_prt", typeof (ParticleSystem));
-			Mk ("hands btn4");
+			Make ("click prt_snd dent_snd", typeof (AudioSource));
+			Make ("final_prt", typeof (ParticleSystem));
+			Make ("hands btn4");
 			Stage.Obj ("dust", null, -4, -3, typeof (Drag), typeof (ColliderScript)).GetComponent<BoxCollider> ().isTrigger = true;
 			Stage.Obj ("body", null, 0, 3, typeof (BoxCollider)).tag = "color_tag";
 			for (int i = 0; i < 3; i++)
@@ -229,18 +228,18 @@ public class CarTests
 		Host.Step ();
 		Host.MovePointer (new Vector3 (0, 3, 0));
 		Host.Step (2);
-		Assert.True (C<ParticleSystem> ("final_prt").isPlaying && C<AudioSource> ("prt_snd").isPlaying);
+		Assert.True (Get<ParticleSystem> ("final_prt").isPlaying && Get<AudioSource> ("prt_snd").isPlaying);
 		for (int i = 0; i < 3; i++) {
 			Host.MovePointer (new Vector3 (2 * i, -3, 0));
 			Host.Run (3.5);
-			Assert.False (C<BoxCollider> ("d" + i).enabled);
+			Assert.False (Get<BoxCollider> ("d" + i).enabled);
 			if (i == 1)
-				At (O ("btn4"), 0, 0);
+				At (Find ("btn4"), 0, 0);
 		}
 		Host.Release ();
 		Host.Run (2.1);
-		At (O ("btn4"), -4.15f, 0.9f);
-		At (O ("dust"), -4, -5);
+		At (Find ("btn4"), -4.15f, 0.9f);
+		At (Find ("dust"), -4, -5);
 		Stage.NoErrors ();
 	}
 
@@ -249,10 +248,10 @@ public class CarTests
 	{
 		GameManager.Instance.rail_int = 0;
 		Stage.Build (() => {
-			Mk ("click prt_snd", typeof (AudioSource));
-			Mk ("final_prt", typeof (ParticleSystem));
-			Mk ("hands hands1 nails rotator next");
-			Mk ("h1 h2 h3 tilt3", typeof (SpriteRenderer)).GetComponent<SpriteRenderer> ().enabled = false;
+			Make ("click prt_snd", typeof (AudioSource));
+			Make ("final_prt", typeof (ParticleSystem));
+			Make ("hands hands1 nails rotator next");
+			Make ("h1 h2 h3 tilt3", typeof (SpriteRenderer)).GetComponent<SpriteRenderer> ().enabled = false;
 			Drag ("tilt1", -5, 3, 5).AddComponent<SpriteRenderer> ().enabled = false;
 			for (int i = 1; i <= 3; i++)
 				Drag ("nail_" + i, 2 * i - 8, 2, 2 * i - 2, "car_nail").GetComponent<BoxCollider> ().enabled = false;
@@ -263,16 +262,16 @@ public class CarTests
 			m.GetComponent<BoxCollider> ().enabled = b.enabled = false;
 			b.isTrigger = true;
 		});
-		Stage.Drag (O ("tilt1"), 5, 0);
+		Stage.Drag (Find ("tilt1"), 5, 0);
 		for (int i = 1; i <= 3; i++) {
-			Assert.True (C<BoxCollider> ("nail_" + i).enabled);
-			Stage.Drag (O ("nail_" + i), 2 * i - 2, 0);
-			Assert.False (C<SpriteRenderer> ("h" + i).enabled);
+			Assert.True (Get<BoxCollider> ("nail_" + i).enabled);
+			Stage.Drag (Find ("nail_" + i), 2 * i - 2, 0);
+			Assert.False (Get<SpriteRenderer> ("h" + i).enabled);
 			Host.Run (2.1);
-			At (O ("machine"), i < 3 ? -8 : -3.67f, i < 3 ? -5 : -2.5f);
-			Assert.Equal (i == 3, C<BoxCollider> ("drill").enabled);
+			At (Find ("machine"), i < 3 ? -8 : -3.67f, i < 3 ? -5 : -2.5f);
+			Assert.Equal (i == 3, Get<BoxCollider> ("drill").enabled);
 		}
-		SpriteRenderer t1 = C<SpriteRenderer> ("tilt1");
+		SpriteRenderer t1 = Get<SpriteRenderer> ("tilt1");
 		Host.Press (new Vector3 (-3.67f, -2.5f, 0));
 		Host.Step ();
 		for (int i = 0; i < 3; i++) {
@@ -280,11 +279,11 @@ public class CarTests
 			Host.Step (2);
 			Assert.Equal (i == 1, t1.enabled);
 		}
-		Assert.True (C<SpriteRenderer> ("tilt3").enabled);
+		Assert.True (Get<SpriteRenderer> ("tilt3").enabled);
 		Host.Release ();
 		Host.Run (2.8);
-		At (O ("machine"), -4, -5);
-		At (O ("next"), 4.24f, -2.88f);
+		At (Find ("machine"), -4, -5);
+		At (Find ("next"), 4.24f, -2.88f);
 		Stage.NoErrors ();
 	}
 }

@@ -1,14 +1,11 @@
 using StandIn;
 using UnityEngine;
 using Xunit;
+using static Stage;
 
 public class Level9Tests
 {
-	static GameObject F (string n) { return GameObject.Find (n); }
-
-	static SpriteRenderer R (GameObject g) { return g.GetComponent<SpriteRenderer> (); }
-
-	static Sprite S (string n) { return new Sprite { name = n }; }
+	static Sprite NewSprite (string n) { return new Sprite { name = n }; }
 
 	static level_9 BuildLevel9 ()
 	{
@@ -21,12 +18,12 @@ public class Level9Tests
 			Stage.Button ("next", main, "next_buton").transform.position = new Vector3 (8, 4, 0);
 			l.btns = Stage.Obj ("btns", null, 10, -4);
 			l.sky = Stage.Obj ("sky", typeof (SpriteRenderer));
-			l.skies = new [] { S ("s0"), S ("s1"), S ("s2"), S ("s3"), S ("s4") };
-			R (l.sky).sprite = l.skies [0];
+			l.skies = new [] { NewSprite ("s0"), NewSprite ("s1"), NewSprite ("s2"), NewSprite ("s3"), NewSprite ("s4") };
+			RendererOf (l.sky).sprite = l.skies [0];
 			for (int j = 1; j <= 4; j++) {
 				GameObject t = Stage.Obj ("tree-" + j, typeof (SpriteRenderer), typeof (Toggle_Sprite));
-				R (t).sprite = S ("day");
-				t.GetComponent<Toggle_Sprite> ().otherSprite = S ("dry");
+				RendererOf (t).sprite = NewSprite ("day");
+				t.GetComponent<Toggle_Sprite> ().otherSprite = NewSprite ("dry");
 				t.GetComponent<Toggle_Sprite> ().enabled = false;
 			}
 			l.cracks = new GameObject [8];
@@ -36,7 +33,7 @@ public class Level9Tests
 				l.cracks [k].GetComponent<move_script> ().enabled = false;
 			}
 			for (int i = 1; i <= 5; i++)
-				R (Stage.Obj ("cr-" + i, typeof (SpriteRenderer))).enabled = false;
+				RendererOf (Stage.Obj ("cr-" + i, typeof (SpriteRenderer))).enabled = false;
 			l.objcts = new GameObject [4];
 			for (int i = 0; i < 4; i++)
 				l.objcts [i] = Stage.Obj ("obj" + i);
@@ -57,7 +54,7 @@ public class Level9Tests
 			for (int i = 0; i < 8; i++) {
 				GameObject spot = Stage.Obj ("spot" + i, null, -6 + 1.5f * i, 2, typeof (BoxCollider), typeof (SpriteRenderer));
 				spot.tag = "flame";
-				R (spot).enabled = false;
+				RendererOf (spot).enabled = false;
 			}
 			foreach (GameObject g in new [] { l.objcts [0], l.objcts [1], l.objcts [2], l.objcts [3], l.particls, l.text, l.open, l.match_stick, l.match_fire })
 				g.SetActive (false);
@@ -73,18 +70,18 @@ public class Level9Tests
 		Assert.Equal (0f, l.btns.transform.position.x, 3);
 		l.gameObject.SendMessage ("butns_func", 4);
 		for (int j = 1; j <= 4; j++)
-			Assert.Equal ("dry", R (F ("tree-" + j)).sprite.name);
+			Assert.Equal ("dry", RendererOf (Find ("tree-" + j)).sprite.name);
 		Host.Run (3);
 		for (int k = 0; k < 8; k++) {
 			Assert.Equal (new Vector3 (k, -1, 0).ToString (), l.cracks [k].transform.localPosition.ToString ());
-			Assert.False (R (l.cracks [k]).enabled);
+			Assert.False (RendererOf (l.cracks [k]).enabled);
 		}
 		for (int i = 1; i <= 5; i++)
-			Assert.True (R (F ("cr-" + i)).enabled);
+			Assert.True (RendererOf (Find ("cr-" + i)).enabled);
 		Assert.True (l.particls.activeSelf && l.text.activeSelf);
 		Assert.Equal (-10f, l.btns.transform.position.x, 3);
-		Assert.Equal ("(3.90, 1.86, 0.00)", F ("next").transform.position.ToString ());
-		Stage.Tap (F ("next"));
+		Assert.Equal ("(3.90, 1.86, 0.00)", Find ("next").transform.position.ToString ());
+		Stage.Tap (Find ("next"));
 		Host.Run (0.6);
 		Assert.Equal (new [] { "MainPage" }, Host.asked);
 		Stage.NoErrors ();
@@ -100,9 +97,9 @@ public class Level9Tests
 			Assert.True (l.objcts [n].activeSelf);
 		}
 		Host.Run (3);
-		Assert.Equal ("day", R (F ("tree-1")).sprite.name);
+		Assert.Equal ("day", RendererOf (Find ("tree-1")).sprite.name);
 		Assert.False (l.cracks [0].GetComponent<move_script> ().enabled);
-		Assert.Equal ("s0", R (l.sky).sprite.name);
+		Assert.Equal ("s0", RendererOf (l.sky).sprite.name);
 		Stage.NoErrors ();
 	}
 
@@ -115,7 +112,7 @@ public class Level9Tests
 		string seen = "s0";
 		for (int f = 0; f < 180; f++) {
 			Host.Step ();
-			string s = R (l.sky).sprite.name;
+			string s = RendererOf (l.sky).sprite.name;
 			if (!seen.EndsWith (s))
 				seen += " " + s;
 		}
@@ -131,22 +128,22 @@ public class Level9Tests
 		l.gameObject.SendMessage ("match_buton");
 		Host.Run (2.3);
 		Assert.True (l.open.activeSelf && !l.closed.activeSelf && l.match_fire.activeSelf);
-		GameObject box = F ("match_box");
+		GameObject box = Find ("match_box");
 		Vector3 d = l.match_fire.transform.position - box.transform.position;
 		Host.Press (box.transform.position);
 		Host.Step ();
 		for (int i = 0; i < 8; i++) {
 			Assert.NotNull (box.GetComponent<Drag> ());
-			Host.MovePointer (F ("spot" + i).transform.position - d);
+			Host.MovePointer (Find ("spot" + i).transform.position - d);
 			Host.Step (2);
-			Assert.True (R (F ("spot" + i)).enabled);
+			Assert.True (RendererOf (Find ("spot" + i)).enabled);
 		}
 		Host.Release ();
 		Host.Run (2.1);
 		Assert.Equal (-10f, box.transform.position.y, 3);
-		Assert.Equal (10f, F ("grid").transform.position.x, 3);
-		Assert.Null (F ("lock"));
-		Assert.True (F ("nextimg").GetComponent<tk2dButton> ().enabled);
+		Assert.Equal (10f, Find ("grid").transform.position.x, 3);
+		Assert.Null (Find ("lock"));
+		Assert.True (Find ("nextimg").GetComponent<tk2dButton> ().enabled);
 		Stage.NoErrors ();
 	}
 }

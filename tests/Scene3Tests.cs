@@ -6,7 +6,7 @@ public class Scene3Tests
 {
 	static GameObject main;
 
-	static float X (int i)
+	static float NailX (int i)
 	{
 		return (i - 4) * 0.8f;
 	}
@@ -42,13 +42,13 @@ public class Scene3Tests
 			Transform nails = Stage.Obj ("nails", null, -8, 0).transform;
 			for (int i = 1; i <= 7; i++) {
 				Stage.Obj ("h_" + i, typeof (SpriteRenderer));
-				GameObject n = Stage.Obj ("nail" + i, nails, X (i) - 8, 1.5f, typeof (Drag), typeof (SpriteRenderer));
+				GameObject n = Stage.Obj ("nail" + i, nails, NailX (i) - 8, 1.5f, typeof (Drag), typeof (SpriteRenderer));
 				n.tag = "nail";
 				n.GetComponent<BoxCollider> ().size = new Vector3 (0.3f, 0.3f, 1);
 				d = n.GetComponent<Drag> ();
-				d.gx = X (i) - 1.4f; d.lx = X (i) - 0.9f; d.gy = -1.2f; d.ly = -0.8f; d.pos = new Vector2 (X (i), -1);
+				d.gx = NailX (i) - 1.4f; d.lx = NailX (i) - 0.9f; d.gy = -1.2f; d.ly = -0.8f; d.pos = new Vector2 (NailX (i), -1);
 				objectPos o = n.AddComponent<objectPos> ();
-				o.x = X (i); o.y = -1.3f;
+				o.x = NailX (i); o.y = -1.3f;
 			}
 		});
 	}
@@ -56,12 +56,12 @@ public class Scene3Tests
 	static void Place (int from, int to)
 	{
 		for (int i = from; i <= to; i++)
-			Stage.Drag (GameObject.Find ("nail" + i), X (i) - 1.16f, -1);
+			Stage.Drag (GameObject.Find ("nail" + i), NailX (i) - 1.16f, -1);
 	}
 
 	static void Hit (int i)
 	{
-		Stage.Drag (GameObject.Find ("hamer"), X (i) - 1.16f, -1);
+		Stage.Drag (GameObject.Find ("hamer"), NailX (i) - 1.16f, -1);
 	}
 
 	static bool On (string name)

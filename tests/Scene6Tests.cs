@@ -1,14 +1,13 @@
 using StandIn;
 using UnityEngine;
 using Xunit;
+using static Stage;
 
 public class Scene6Tests
 {
 	static Scene6 s;
 
-	static GameObject O (string n) { return GameObject.Find (n); }
-
-	static string P (string n) { return O (n).transform.position.ToString (); }
+	static string PositionOf (string n) { return Find (n).transform.position.ToString (); }
 
 	static GameObject Off (GameObject go) { go.SetActive (false); return go; }
 
@@ -62,23 +61,23 @@ public class Scene6Tests
 	static void Logs (int a, int b)
 	{
 		for (int i = a; i <= b; i++)
-			Stage.Drag (O ("wood-" + i), -2.5f, -2.3f);
+			Stage.Drag (Find ("wood-" + i), -2.5f, -2.3f);
 	}
 
 	static void Dish (int i)
 	{
 		s.gameObject.SendMessage ("grid_butons", i);
 		Host.Run (3.1);
-		Stage.Drag (O ("chk" + i), 2.5f, 0);
+		Stage.Drag (Find ("chk" + i), 2.5f, 0);
 	}
 
-	static bool Fire () { return O ("wood_fire").GetComponent<SpriteRenderer> ().enabled; }
+	static bool Fire () { return Find ("wood_fire").GetComponent<SpriteRenderer> ().enabled; }
 
-	static string En ()
+	static string ButtonsEnabled ()
 	{
 		string r = "";
 		for (int i = 1; i <= 3; i++)
-			r += O ("ch" + i).GetComponent<tk2dButton> ().enabled ? 1 : 0;
+			r += Find ("ch" + i).GetComponent<tk2dButton> ().enabled ? 1 : 0;
 		return r;
 	}
 
@@ -95,18 +94,18 @@ public class Scene6Tests
 		Stage.Drag (s.match_stick, -2, -2.5f);
 		Assert.True (Fire ());
 		Host.Run (1);
-		Stage.Drag (O ("stand"), -2.5f, -1.5f);
+		Stage.Drag (Find ("stand"), -2.5f, -1.5f);
 		Host.Run (6);
-		Assert.Equal ("(-4.01, 0.06, 0.00)", P ("meat-button"));
-		Stage.Tap (O ("meat-button"));
+		Assert.Equal ("(-4.01, 0.06, 0.00)", PositionOf ("meat-button"));
+		Stage.Tap (Find ("meat-button"));
 		Host.Run (1.3);
-		Assert.Equal ("(3.99, -1.46, 0.00)", P ("grid"));
+		Assert.Equal ("(3.99, -1.46, 0.00)", PositionOf ("grid"));
 		for (int i = 1; i <= 3; i++)
 			Dish (i);
 		Host.Run (2.1);
 		Assert.Equal (3, GameManager.Instance.chk_int);
-		Assert.Equal ("(-8.00, 0.06, 0.00)", P ("meat-button"));
-		Assert.Equal ("(4.27, -2.93, 0.00)", P ("next"));
+		Assert.Equal ("(-8.00, 0.06, 0.00)", PositionOf ("meat-button"));
+		Assert.Equal ("(4.27, -2.93, 0.00)", PositionOf ("next"));
 		Stage.NoErrors ();
 	}
 
@@ -116,11 +115,11 @@ public class Scene6Tests
 		Build ();
 		Logs (1, 2);
 		Host.Run (2);
-		Assert.Equal ("(8.00, -2.00, 0.00)", P ("closed"));
-		Assert.False (O ("final_prt").GetComponent<ParticleSystem> ().isPlaying);
+		Assert.Equal ("(8.00, -2.00, 0.00)", PositionOf ("closed"));
+		Assert.False (Find ("final_prt").GetComponent<ParticleSystem> ().isPlaying);
 		Logs (3, 3);
 		Host.Run (1);
-		Assert.Equal ("(2.42, -1.96, 0.00)", P ("closed"));
+		Assert.Equal ("(2.42, -1.96, 0.00)", PositionOf ("closed"));
 		Stage.NoErrors ();
 	}
 
@@ -141,7 +140,7 @@ public class Scene6Tests
 		}
 		Stage.Drag (s.match_stick, -0.1f, -1.65f);
 		Assert.True (Fire ());
-		Assert.Equal ("(-2.64, -2.33, 0.00)", P ("match-stick"));
+		Assert.Equal ("(-2.64, -2.33, 0.00)", PositionOf ("match-stick"));
 		Assert.False (GameManager.Instance.fire_bool);
 		Stage.NoErrors ();
 	}
@@ -152,15 +151,15 @@ public class Scene6Tests
 		Build ();
 		s.gameObject.SendMessage ("grid_butons", 1);
 		Host.Run (2.9);
-		Assert.Equal ("000", En ());
+		Assert.Equal ("000", ButtonsEnabled ());
 		Host.Run (0.2);
-		Assert.Equal ("010", En ());
+		Assert.Equal ("010", ButtonsEnabled ());
 		s.gameObject.SendMessage ("grid_butons", 2);
 		Host.Run (3.1);
-		Assert.Equal ("001", En ());
+		Assert.Equal ("001", ButtonsEnabled ());
 		s.gameObject.SendMessage ("grid_butons", 3);
 		Host.Run (3.1);
-		Assert.Equal ("000", En ());
+		Assert.Equal ("000", ButtonsEnabled ());
 		Assert.True (s.chk3.GetComponent<BoxCollider> ().enabled);
 		Stage.NoErrors ();
 	}
@@ -172,12 +171,12 @@ public class Scene6Tests
 		Dish (1);
 		Dish (2);
 		Host.Run (2.1);
-		Assert.Equal ("(-4.01, 0.06, 0.00)", P ("meat-button"));
-		Assert.Equal ("(0.00, 0.00, 0.00)", P ("next"));
+		Assert.Equal ("(-4.01, 0.06, 0.00)", PositionOf ("meat-button"));
+		Assert.Equal ("(0.00, 0.00, 0.00)", PositionOf ("next"));
 		Dish (3);
 		Host.Run (2.1);
-		Assert.Equal ("(-8.00, 0.06, 0.00)", P ("meat-button"));
-		Assert.Equal ("(4.27, -2.93, 0.00)", P ("next"));
+		Assert.Equal ("(-8.00, 0.06, 0.00)", PositionOf ("meat-button"));
+		Assert.Equal ("(4.27, -2.93, 0.00)", PositionOf ("next"));
 		Stage.NoErrors ();
 	}
 }

@@ -1,15 +1,10 @@
 using StandIn;
 using UnityEngine;
 using Xunit;
+using static Stage;
 
 public class Scene7Tests
 {
-	static GameObject F (string n) { return GameObject.Find (n); }
-
-	static SpriteRenderer R (GameObject g) { return g.GetComponent<SpriteRenderer> (); }
-
-	static string P (GameObject g) { return g.transform.position.ToString (); }
-
 	static Scene7 BuildScene7 ()
 	{
 		Scene7 s = null;
@@ -25,8 +20,8 @@ public class Scene7Tests
 			s.pop_up = Stage.Obj ("pop_up");
 			s.pop_up1 = Stage.Obj ("pop_up1");
 			foreach (string n in new [] { "", "1" }) {
-				Stage.Obj ("boy" + n, F ("pop_up" + n).transform, -8, -1);
-				Stage.Obj ("pop" + n, F ("pop_up" + n).transform, 0, 1).transform.localScale = new Vector3 (0, 0, 1);
+				Stage.Obj ("boy" + n, Find ("pop_up" + n).transform, -8, -1);
+				Stage.Obj ("pop" + n, Find ("pop_up" + n).transform, 0, 1).transform.localScale = new Vector3 (0, 0, 1);
 			}
 			s.peoples = Stage.Obj ("peoples");
 			s.peoples.SetActive (false);
@@ -41,7 +36,7 @@ public class Scene7Tests
 			Stage.Button ("ball_1", main, "Actiondown", false).AddComponent<Animator> ().enabled = false;
 			Stage.Obj ("ball_2", null, 3, 0, typeof (BoxCollider)).GetComponent<BoxCollider> ().enabled = false;
 			foreach (string n in new [] { "arrow-3", "arrow-4" })
-				R (Stage.Obj (n, typeof (SpriteRenderer))).enabled = false;
+				RendererOf (Stage.Obj (n, typeof (SpriteRenderer))).enabled = false;
 			for (int i = 1; i <= 2; i++) {
 				Drag d = Stage.Obj ("snow" + i, null, -7 + 1.5f * i, -3, typeof (Drag)).GetComponent<Drag> ();
 				d.tag = "snow_tag";
@@ -58,11 +53,11 @@ public class Scene7Tests
 	{
 		Scene7 s = BuildScene7 ();
 		Host.Run (4.5);
-		Assert.Equal ("(1.87, -0.95, 0.00)", P (s.pop_up.transform.GetChild (0).gameObject));
+		Assert.Equal ("(1.87, -0.95, 0.00)", PositionOf (s.pop_up.transform.GetChild (0).gameObject));
 		Assert.False (s.pop_up.activeSelf);
 		Assert.Equal (0.01f, s.btns.transform.position.x, 3);
 		Host.Run (2.2);
-		Assert.Equal ("(1.87, -0.95, 0.00)", P (s.pop_up1.transform.GetChild (0).gameObject));
+		Assert.Equal ("(1.87, -0.95, 0.00)", PositionOf (s.pop_up1.transform.GetChild (0).gameObject));
 		Assert.Equal ("(1.00, 1.00, 1.00)", s.pop_up1.transform.GetChild (1).localScale.ToString ());
 		Assert.False (s.pop_up1.activeSelf);
 		Stage.NoErrors ();
@@ -73,13 +68,13 @@ public class Scene7Tests
 	{
 		Scene7 s = BuildScene7 ();
 		Host.Run (7);
-		Stage.Drag (F ("snow1"), 0, 3);
-		Assert.Equal ("(1.00, 3.00, 0.00)", P (F ("snow1")));
-		Assert.True (F ("ball_1").GetComponent<tk2dButton> ().enabled);
-		Assert.Equal ("(-1.09, -2.09, 0.00)", P (F ("hand1")));
+		Stage.Drag (Find ("snow1"), 0, 3);
+		Assert.Equal ("(1.00, 3.00, 0.00)", PositionOf (Find ("snow1")));
+		Assert.True (Find ("ball_1").GetComponent<tk2dButton> ().enabled);
+		Assert.Equal ("(-1.09, -2.09, 0.00)", PositionOf (Find ("hand1")));
 		Host.Run (2);
 		Assert.Null (s.btns.GetComponent<iTween> ());
-		Stage.Drag (F ("snow2"), 0, 3);
+		Stage.Drag (Find ("snow2"), 0, 3);
 		Host.Run (1.3);
 		Assert.NotNull (s.btns.GetComponent<iTween> ());
 		Assert.Empty (Host.errors);
@@ -94,23 +89,23 @@ public class Scene7Tests
 	{
 		BuildScene7 ();
 		Host.Run (7);
-		Stage.Drag (F ("snow1"), 0, 3);
-		GameObject ball = F ("ball_1");
+		Stage.Drag (Find ("snow1"), 0, 3);
+		GameObject ball = Find ("ball_1");
 		for (int i = 0; i < 5; i++) {
 			Stage.Tap (ball);
 			Host.Run (0.7);
 		}
 		Assert.True (ball.GetComponent<Animator> ().enabled);
 		Assert.True (ball.GetComponent<tk2dButton> ().enabled);
-		Assert.False (F ("ball_2").GetComponent<BoxCollider> ().enabled);
+		Assert.False (Find ("ball_2").GetComponent<BoxCollider> ().enabled);
 		Stage.Tap (ball);
 		Host.Run (0.7);
 		Assert.False (ball.GetComponent<tk2dButton> ().enabled);
 		Assert.False (ball.GetComponent<Animator> ().enabled);
-		Assert.Equal ("(-8.00, -2.09, 0.00)", P (F ("hand1")));
-		Assert.True (F ("ball_2").GetComponent<BoxCollider> ().enabled);
-		Assert.True (R (F ("arrow-3")).enabled);
-		Assert.True (R (F ("arrow-4")).enabled);
+		Assert.Equal ("(-8.00, -2.09, 0.00)", PositionOf (Find ("hand1")));
+		Assert.True (Find ("ball_2").GetComponent<BoxCollider> ().enabled);
+		Assert.True (RendererOf (Find ("arrow-3")).enabled);
+		Assert.True (RendererOf (Find ("arrow-4")).enabled);
 		Stage.NoErrors ();
 	}
 
@@ -122,15 +117,15 @@ public class Scene7Tests
 		s.gameObject.SendMessage ("butns_func", 5);
 		Host.Run (9.1);
 		for (int i = 1; i <= 3; i++) {
-			Assert.Equal (1.08f, F ("tr-" + i).transform.position.y, 3);
-			Assert.Null (F ("tre-" + i));
+			Assert.Equal (1.08f, Find ("tr-" + i).transform.position.y, 3);
+			Assert.Null (Find ("tre-" + i));
 		}
 		Assert.True (s.peoples.activeSelf);
-		Assert.Null (F ("food1(Clone)"));
+		Assert.Null (Find ("food1(Clone)"));
 		s.gameObject.SendMessage ("butns_func", 1);
-		Assert.NotNull (F ("food1(Clone)"));
-		Assert.False (R (s.disableBtn [1]).enabled);
-		Assert.True (F ("fb1").GetComponent<tk2dButton> ().enabled);
+		Assert.NotNull (Find ("food1(Clone)"));
+		Assert.False (RendererOf (s.disableBtn [1]).enabled);
+		Assert.True (Find ("fb1").GetComponent<tk2dButton> ().enabled);
 		Stage.NoErrors ();
 	}
 
@@ -138,19 +133,19 @@ public class Scene7Tests
 	public void Drag2PieceWithGetBackReturnsToItsStart ()
 	{
 		BuildScene7 ();
-		GameObject piece = F ("piece");
+		GameObject piece = Find ("piece");
 		Host.Press (piece.transform.position);
 		Host.Step ();
 		Host.MovePointer (new Vector3 (0, -3, 0));
 		Host.Step (2);
-		Assert.Equal ("(0.00, -3.00, 0.00)", P (piece));
+		Assert.Equal ("(0.00, -3.00, 0.00)", PositionOf (piece));
 		Assert.True (Scene7.getBack);
 		Host.Release ();
 		Host.Step ();
-		Assert.Equal ("(5.00, -3.00, 0.00)", P (piece));
+		Assert.Equal ("(5.00, -3.00, 0.00)", PositionOf (piece));
 		Assert.False (Scene7.getBack);
 		Assert.True (Scene7._setObj);
-		Assert.Equal (SpriteMaskInteraction.VisibleOutsideMask, R (piece).maskInteraction);
+		Assert.Equal (SpriteMaskInteraction.VisibleOutsideMask, RendererOf (piece).maskInteraction);
 		Stage.NoErrors ();
 	}
 }

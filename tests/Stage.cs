@@ -66,6 +66,21 @@ static class Stage
 		Host.Step ();
 	}
 
+	public static GameObject Find (string name)
+	{
+		return GameObject.Find (name);
+	}
+
+	public static SpriteRenderer RendererOf (GameObject go)
+	{
+		return go.GetComponent<SpriteRenderer> ();
+	}
+
+	public static string PositionOf (GameObject go)
+	{
+		return go.transform.position.ToString ();
+	}
+
 	public static void NoErrors ()
 	{
 		Assert.Empty (Host.errors);
