@@ -2,7 +2,6 @@
 // MonoBehaviour and Transform, with only the members the game's scripts call. The frame loop
 // behind them is in Engine.cs.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
