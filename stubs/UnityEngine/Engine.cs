@@ -207,7 +207,6 @@ namespace UnityEngine
 		{
 			GameObject copy = new GameObject (original.name) { tag = original.tag, active = original.active };
 			Transform t = copy.transform;
-			t.localPosition = original.transform.localPosition;
 			t.localScale = original.transform.localScale;
 			t.localEulerAngles = original.transform.localEulerAngles;
 			if (parent != null)
@@ -306,10 +305,14 @@ namespace UnityEngine
 			return list;
 		}
 
+		static Vector3 Extent (BoxCollider box)
+		{
+			return Vector3.Scale (box.size, box.transform.lossyScale);
+		}
+
 		static bool Overlap (BoxCollider a, BoxCollider b)
 		{
-			Vector3 pa = a.transform.position, pb = b.transform.position;
-			Vector3 sa = Vector3.Scale (a.size, a.transform.lossyScale), sb = Vector3.Scale (b.size, b.transform.lossyScale);
+			Vector3 pa = a.transform.position, pb = b.transform.position, sa = Extent (a), sb = Extent (b);
 			return Math.Abs (pa.x - pb.x) * 2 < Math.Abs (sa.x) + Math.Abs (sb.x) && Math.Abs (pa.y - pb.y) * 2 < Math.Abs (sa.y) + Math.Abs (sb.y);
 		}
 
@@ -346,7 +349,7 @@ namespace UnityEngine
 		{
 			BoxCollider best = null;
 			foreach (BoxCollider box in Colliders ()) {
-				Vector3 p = box.transform.position, s = Vector3.Scale (box.size, box.transform.lossyScale);
+				Vector3 p = box.transform.position, s = Extent (box);
 				if (Math.Abs (pointer.x - p.x) * 2 <= Math.Abs (s.x) && Math.Abs (pointer.y - p.y) * 2 <= Math.Abs (s.y)
 				    && (best == null || p.z < best.transform.position.z))
 					best = box;
