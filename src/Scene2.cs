@@ -46,6 +46,7 @@ public class Scene2 : MonoBehaviour {
 				// Filling the bar brings in btn4 as the next step's button.
 				GameObject.Find ("btn4").transform.DOJump (new Vector3 (-4.15f, 0.9f, 0), 2, 1, 2, false);
 				iTween.ScaleTo (GameObject.Find ("btn4"), iTween.Hash ("scale", new Vector3 (0.9f, 1.1f, 1f), "looptype", iTween.LoopType.pingPong, "time", 0.3f));
+				GameObject.Find ("btn4").GetComponent<tk2dButton> ().messageName = "painter_buton";
 				oil_bar.SetActive (false);
 				// Clearing the flag stops this block from running again on the next frame.
 				GameManager.Instance.oil_bool = false;

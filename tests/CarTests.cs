@@ -146,7 +146,7 @@ public class CarTests
 		}
 		Stage.Drag (Find ("oil_filler"), -2.5f, -1.5f);
 		Host.Run (6);
-		Find ("main_obj").SendMessage ("painter_buton");
+		Stage.Tap (Find ("btn4"));
 		Host.Run (2.5);
 		Stage.Tap (sw);
 		RotatorZ r = Get<RotatorZ> ("rotater");
