@@ -11,7 +11,7 @@ public class puzelunlocker : MonoBehaviour {
 				GameObject.Find("puzzle-"+i).transform.GetChild(0).gameObject.SetActive(false);
 			}
 		} else {
-			for (int i= 1; i <= PlayerPrefs.GetInt("unlockPuzl"); i++) {
+			for (int i= 1; i <= PlayerPrefs.GetInt("unlockPuzl") && i <= 6; i++) {
 				GameObject.Find("puzzle-"+i).GetComponent<tk2dButton>().enabled = true;
 				GameObject.Find("puzzle-"+i).transform.GetChild(0).gameObject.SetActive(false);
 			}

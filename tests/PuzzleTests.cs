@@ -103,10 +103,15 @@ public class PuzzleTests
 	}
 
 	[Fact]
-	public void OnlyUnlockedPuzzlesOpenUnlessAdsAreRemoved ()
+	public void OnlyUnlockedPuzzlesUpToSixOpenUnlessAdsAreRemoved ()
 	{
 		Build (2, false);
 		Open (2);
+		PlayerPrefs.SetInt ("unlockPuzl", 7);
+		Host.Build ("level_7", Scene);
+		Open (6);
+		Stage.NoErrors ();
+		PlayerPrefs.SetInt ("unlockPuzl", 2);
 		PlayerPrefs.SetInt ("RemoveAds", 1);
 		Host.Build ("level_7", Scene);
 		Open (6);
