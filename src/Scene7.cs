@@ -48,7 +48,6 @@ public class Scene7 : MonoBehaviour
 	}
 	public void btn_call()
 	{
-		StartCoroutine ("btn_fun");
 	}
 
 	/// <summary>

@@ -64,24 +64,20 @@ public class Scene7Tests
 	}
 
 	[Fact]
-	public void FirstSnowItemArmsBall1SecondCallsBtnCall ()
+	public void FirstSnowItemArmsBall1SecondLocksAndCountsTwoWithNoError ()
 	{
-		Scene7 s = BuildScene7 ();
+		BuildScene7 ();
 		Host.Run (7);
 		Stage.Drag (Find ("snow1"), 0, 3);
 		Assert.Equal ("(1.00, 3.00, 0.00)", PositionOf (Find ("snow1")));
 		Assert.True (Find ("ball_1").GetComponent<tk2dButton> ().enabled);
 		Assert.Equal ("(-1.09, -2.09, 0.00)", PositionOf (Find ("hand1")));
-		Host.Run (2);
-		Assert.Null (s.btns.GetComponent<iTween> ());
 		Stage.Drag (Find ("snow2"), 0, 3);
-		Host.Run (1.3);
-		Assert.NotNull (s.btns.GetComponent<iTween> ());
-		Assert.Empty (Host.errors);
-		// popup_fun1 runs again, and boy1 went with the hidden pop_up1
-		Host.Run (0.8);
-		Assert.StartsWith ("NullReferenceException", Assert.Single (Host.errors));
-		Assert.Contains ("popup_fun1", Host.errors [0]);
+		Assert.Equal ("(2.00, 3.00, 0.00)", PositionOf (Find ("snow2")));
+		Assert.Null (Find ("snow2").GetComponent<Drag> ());
+		Assert.Equal (2, GameManager.Instance.bal_int);
+		Host.Run (3);
+		Stage.NoErrors ();
 	}
 
 	[Fact]
