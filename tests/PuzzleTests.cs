@@ -1,6 +1,5 @@
 using StandIn;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class PuzzleTests
@@ -27,12 +26,7 @@ public class PuzzleTests
 			Stage.Obj ("p" + i, l.puzzles.transform, 0, 0).SetActive (i == 0);
 		p1 = l.puzzles.transform.GetChild (1).gameObject;
 		next = p1.AddComponent<puzleNextBtn> ();
-		next.clock = Stage.Obj ("clock", typeof (Button));
-		next.needle = Stage.Obj ("needle", typeof (Image));
-		next.filler = Stage.Obj ("filler", typeof (Image));
-		next.filler.GetComponent<Image> ().fillAmount = 0;
-		foreach (GameObject g in new [] { next.clock, next.fade = Stage.Obj ("fade"), next.win = Stage.Obj ("win"), next.tryagain = Stage.Obj ("tryagain") })
-			g.SetActive (false);
+		Stage.Clock (next);
 		nextimg = Stage.Button ("nextimg", p1, "_nextBtn", false);
 		nextimg.transform.position = new Vector3 (7, 4, 0);
 		Stage.Obj ("lock", nextimg.transform, 7, 4);

@@ -31,12 +31,7 @@ public class Scene1Tests
 		s.next = Stage.Obj ("next");
 		s.next.transform.position = new Vector3 (9, -2.78f, 0);
 		s.back = Stage.Obj ("back");
-		s.clock = Stage.Obj ("clock", typeof (Button));
-		s.needle = Stage.Obj ("needle", typeof (Image));
-		s.filler = Stage.Obj ("filler", typeof (Image));
-		s.filler.GetComponent<Image> ().fillAmount = 0;
-		foreach (GameObject go in new [] { s.clock, s.fade = Stage.Obj ("fade"), s.win = Stage.Obj ("win"), s.tryagain = Stage.Obj ("tryagain") })
-			go.SetActive (false);
+		Stage.Clock (s);
 	}
 
 	static void Start ()

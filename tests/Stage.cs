@@ -1,6 +1,7 @@
 using System;
 using StandIn;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
@@ -45,6 +46,17 @@ static class Stage
 		b.messageName = message;
 		b.enabled = enabled;
 		return go;
+	}
+
+	/// <summary>A timed level's clock, needle and empty filler, and its hidden fade, win and tryagain.</summary>
+	public static void Clock (dynamic level)
+	{
+		level.clock = Obj ("clock", typeof (Button));
+		level.needle = Obj ("needle", typeof (Image));
+		level.filler = Obj ("filler", typeof (Image));
+		level.filler.GetComponent<Image> ().fillAmount = 0;
+		foreach (GameObject go in new GameObject[] { level.clock, level.fade = Obj ("fade"), level.win = Obj ("win"), level.tryagain = Obj ("tryagain") })
+			go.SetActive (false);
 	}
 
 	public static void Tap (GameObject go)
