@@ -55,7 +55,7 @@ public class ColliderScript : MonoBehaviour
         
         if (col.gameObject.tag == "dust_tag")
         {
-            GameObject.Find("dent_snd").GetComponent<AudioSource>().Play();
+            if (!GameObject.Find("dent_snd").GetComponent<AudioSource>().isPlaying) GameObject.Find("dent_snd").GetComponent<AudioSource>().Play();
             // Setting RGB to 1 resets any tint on the sprite; only alpha carries progress.
             col.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, col.gameObject.GetComponent<SpriteRenderer>().color.a - .005f);
             col.gameObject.transform.GetChild(0).transform.gameObject.SetActive(false);
@@ -124,7 +124,7 @@ public class ColliderScript : MonoBehaviour
             GameObject.Find("hand").transform.position = new Vector2(-8f, 0.415f);
 
             col.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, col.gameObject.GetComponent<SpriteRenderer>().color.a - .005f);
-            GameObject.Find("dirt_snd").GetComponent<AudioSource>().Play();
+            if (!GameObject.Find("dirt_snd").GetComponent<AudioSource>().isPlaying) GameObject.Find("dirt_snd").GetComponent<AudioSource>().Play();
             if (col.gameObject.GetComponent<SpriteRenderer>().color.a < 0)
             {
                 col.gameObject.GetComponent<BoxCollider>().enabled = false;
@@ -198,7 +198,7 @@ public class ColliderScript : MonoBehaviour
         {
             GameObject.Find("hand").transform.position = new Vector2(-8f, 0.415f);
             col.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, col.gameObject.GetComponent<SpriteRenderer>().color.a - .005f);
-            GameObject.Find("dirt_snd").GetComponent<AudioSource>().Play();
+            if (!GameObject.Find("dirt_snd").GetComponent<AudioSource>().isPlaying) GameObject.Find("dirt_snd").GetComponent<AudioSource>().Play();
 
             if (col.gameObject.GetComponent<SpriteRenderer>().color.a < 0)
             {
@@ -226,7 +226,7 @@ public class ColliderScript : MonoBehaviour
 
 
             col.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, col.gameObject.GetComponent<SpriteRenderer>().color.a - .005f);
-            GameObject.Find("dirt_snd").GetComponent<AudioSource>().Play();
+            if (!GameObject.Find("dirt_snd").GetComponent<AudioSource>().isPlaying) GameObject.Find("dirt_snd").GetComponent<AudioSource>().Play();
             if (col.gameObject.GetComponent<SpriteRenderer>().color.a < 0)
             {
                 Destroy(GameObject.Find("pimpl-2").GetComponent<Drag>());
@@ -250,11 +250,12 @@ public class ColliderScript : MonoBehaviour
 
 
             col.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, col.gameObject.GetComponent<SpriteRenderer>().color.a - .005f);
-            GameObject.Find("dirt_snd").GetComponent<AudioSource>().Play();
+            if (!GameObject.Find("dirt_snd").GetComponent<AudioSource>().isPlaying) GameObject.Find("dirt_snd").GetComponent<AudioSource>().Play();
             if (col.gameObject.GetComponent<SpriteRenderer>().color.a < 0)
             {
                 Destroy(GameObject.Find("tube-1").GetComponent<Drag>());
                 GameObject.Find("dirt_snd").GetComponent<AudioSource>().Stop();
+                col.gameObject.GetComponent<BoxCollider>().enabled = false;
                 GameObject.Find("final_prt").GetComponent<ParticleSystem>().Play();
                 GameObject.Find("prt_snd").GetComponent<AudioSource>().Play();
                 // The liquid shown by Scene4 is hidden once the tube step is complete.
@@ -273,12 +274,13 @@ public class ColliderScript : MonoBehaviour
 
 
             col.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, col.gameObject.GetComponent<SpriteRenderer>().color.a - .005f);
-            GameObject.Find("dirt_snd").GetComponent<AudioSource>().Play();
+            if (!GameObject.Find("dirt_snd").GetComponent<AudioSource>().isPlaying) GameObject.Find("dirt_snd").GetComponent<AudioSource>().Play();
            
             if (col.gameObject.GetComponent<SpriteRenderer>().color.a < 0)
             {
                 Destroy(GameObject.Find("beem").GetComponent<Drag>());
                 GameObject.Find("dirt_snd").GetComponent<AudioSource>().Stop();
+                col.gameObject.GetComponent<BoxCollider>().enabled = false;
                 GameObject.Find("final_prt").GetComponent<ParticleSystem>().Play();
                 GameObject.Find("prt_snd").GetComponent<AudioSource>().Play();
                GameObject.Find("beem").transform.DOJump(new Vector3(-8f, .33f, 0), 2.0F, 1, 2.0f);               

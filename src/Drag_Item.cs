@@ -115,7 +115,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 						}
 					}
 				} else if (up) {
-					if (currentSwip.y < Screen.height / 4) {
+					if (currentSwip.y > Screen.height / 4) {
 
 						currentSwip.Normalize ();
 
@@ -132,7 +132,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 						}
 					}
 				} else if (left) {
-					if (currentSwip.y < Screen.width / 4) {
+					if (currentSwip.x < Screen.width / 4 * -1) {
 
 						currentSwip.Normalize ();
 
@@ -151,12 +151,12 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 					}
 				} else if (right) {
 					Debug.Log ("1");
-					if (currentSwip.y > Screen.width / 4 * -1) {
+					if (currentSwip.x > Screen.width / 4) {
 						
 						Debug.Log ("2");
 						currentSwip.Normalize ();
 
-						if (currentSwip.x > 0 && currentSwip.y > -1 && currentSwip.y < 1) {
+						if (currentSwip.x > 0 && currentSwip.y > -0.5f && currentSwip.y < 0.5f) {
 							Debug.Log ("right swipe");
 							if (!inst) {
 								inst = true;

@@ -87,6 +87,22 @@ public class PartsTests
 	}
 
 	[Fact]
+	public void UpLeftAndRightSwipesMustTravelAQuarterOfTheScreenInTheirDirection ()
+	{
+		foreach (string way in new [] { "up", "left", "right" }) {
+			BuildList ();
+			item.down = false;
+			typeof (Drag_Item).GetField (way).SetValue (item, true);
+			float dx = way == "left" ? -1 : way == "right" ? 1 : 0, dy = way == "up" ? 1 : 0;
+			Assert.Null (Swipe (dx, dy));
+			Host.Release ();
+			Host.Step ();
+			Assert.NotNull (Swipe (dx * 5, dy * 5));
+		}
+		Stage.NoErrors ();
+	}
+
+	[Fact]
 	public void CakePieceAndDecorationJumpInAndSettleAfterOneSecond ()
 	{
 		caskework c = null;

@@ -163,6 +163,7 @@ public class Scene4Tests
 		Use (-3.06f, -2.33f, -1.5f, -1.5f);
 		Use (-3.59f, -2.02f, 0, 0);
 		Use (3.27f, -2.56f, 1.5f, 1.5f);
+		Assert.False (Armed ("wound-3"));
 		Rub (3.27f, -2.56f, 0, -2);
 		Tap (0, -2, 4);
 		Tap (-.27f, -1.16f, 8);
@@ -234,6 +235,7 @@ public class Scene4Tests
 		Assert.False (s.happy.activeSelf);
 		Rub (1.5f, -2, -3, -.5f, 3);
 		Assert.False (s.sad.activeSelf);
+		Assert.False (Armed ("wound-5"));
 		Assert.True (s.happy.activeSelf);
 		Host.Run (3);
 		Assert.Equal ("(4.14, -2.49, 0.00)", At ("next"));
