@@ -30,7 +30,7 @@ public class Scene2 : MonoBehaviour {
 	// oil_bool is set outside this class. While it is true, the bar grows 0.005 per frame, which
 	// is 200 frames to fill.
 	if(GameManager.Instance.oil_bool==true){
-			GameObject.Find ("oil_snd").GetComponent<AudioSource> ().Play ();
+			if (!GameObject.Find ("oil_snd").GetComponent<AudioSource> ().isPlaying) GameObject.Find ("oil_snd").GetComponent<AudioSource> ().Play ();
 			// The bar is looked up by name every frame, so the object must stay named "bar" and
 			// stay active while oiling.
 			GameObject.Find ("bar").GetComponent<Image> ().fillAmount += 0.005f; 

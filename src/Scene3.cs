@@ -131,7 +131,7 @@ public class Scene3 : MonoBehaviour
 		GameObject.Find("btn4").GetComponent<tk2dButton>().enabled=false;
 		iTween.ScaleTo(GameObject.Find("btn4"),iTween.Hash("scale",new Vector3(1,1,1),"time",0.3f));
 		yield return new WaitForSeconds(0.3f);
-		iTween.MoveTo(GameObject.Find("pump"),iTween.Hash("x",4.38f,"y",-2.07f,"easetpe",iTween.EaseType.easeInOutBounce,"time",0.7f));
+		iTween.MoveTo(GameObject.Find("pump"),iTween.Hash("x",4.38f,"y",-2.07f,"easetype",iTween.EaseType.easeInOutBounce,"time",0.7f));
 		yield return new WaitForSeconds(0.7f);
 
 		GameObject.Find("hand").transform.position=new Vector2(2.92f,-1.17f);
@@ -159,9 +159,9 @@ public class Scene3 : MonoBehaviour
 		GameObject.Find("camp").GetComponent<Animator>().enabled=false;
 		GameObject.Find("pump").GetComponent<Animator>().enabled=false;
 		yield return new WaitForSeconds(0.3f);
-		iTween.MoveTo(GameObject.Find("pump"),iTween.Hash("x",-8,"y",-2.07f,"easetpe",iTween.EaseType.easeInOutBounce,"time",0.7f));
+		iTween.MoveTo(GameObject.Find("pump"),iTween.Hash("x",-8,"y",-2.07f,"easetype",iTween.EaseType.easeInOutBounce,"time",0.7f));
 		yield return new WaitForSeconds(1);
-		iTween.MoveTo(next,iTween.Hash("x",4.27f,"y",1.86f,"easetpe",iTween.EaseType.easeInOutBounce,"time",0.7f));
+		iTween.MoveTo(next,iTween.Hash("x",4.27f,"y",1.86f,"easetype",iTween.EaseType.easeInOutBounce,"time",0.7f));
 
 	}
 
