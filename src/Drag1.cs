@@ -43,8 +43,8 @@ public class Drag1 : MonoBehaviour
     private void OnMouseDrag()
     {
         Vector3 mousePoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
-        Vector3 gfd = Camera.main.ScreenToWorldPoint(mousePoint) + offset;
-        transform.position = gfd;
+        Vector3 targetPos = Camera.main.ScreenToWorldPoint(mousePoint) + offset;
+        transform.position = targetPos;
 
         if (ActionMoveEvent != null)
         {

@@ -40,8 +40,8 @@ public class Drag3 : MonoBehaviour
     void OnMouseDrag()
     {
         Vector3 mousePoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
-        Vector3 gfd = Camera.main.ScreenToWorldPoint(mousePoint) + offset;
-        transform.position = gfd;
+        Vector3 targetPos = Camera.main.ScreenToWorldPoint(mousePoint) + offset;
+        transform.position = targetPos;
 
         if (ActionMoveEvent != null)
         {
