@@ -107,7 +107,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 								objGen = false;
 								// The copy starts at the screen-space mouse position; Drags moves
 								// it into world space on the next held frame.
-								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity)as GameObject;
+								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity);
 
 								move.transform.localScale = scl;
 
@@ -124,7 +124,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 							if (!inst) {
 								inst = true;
 								objGen = false;
-								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity)as GameObject;
+								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity);
 
 								move.transform.localScale = scl;
 
@@ -142,7 +142,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 								inst = true;
 								objGen = false;
 								objDrag = true;
-								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity)as GameObject;
+								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity);
 
 								move.transform.localScale = scl;
 	
@@ -162,7 +162,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 								inst = true;
 								objGen = false;
 
-								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity)as GameObject;
+								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity);
 
 								move.transform.localScale = scl;
 
@@ -178,9 +178,8 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 	{
 		// Follow the finger in world space with z flattened to 0.
 		if (move != null) {
-			Vector3 a = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-			Vector3 therVct = new Vector3 (a.x, a.y, 0);
-			move.transform.position = therVct;
+			Vector3 pointer = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+			move.transform.position = new Vector3 (pointer.x, pointer.y, 0);
 
 			// Stops the list scrolling under the finger while an item is carried.
 			srct.enabled = false;
@@ -213,13 +212,13 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 						}
 						else
 						{
-							MyElsePart();
+							ThrowAway ();
 						}
 					} else {
-						MyElsePart();
+						ThrowAway ();
 					}
 				} else {
-					MyElsePart ();
+					ThrowAway ();
 				}
 			}
 		}
@@ -229,7 +228,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 	/// <summary>
 	/// A missed drop throws the copy away: it shrinks, spins once and is destroyed after 1 s.
 	/// </summary>
-	void MyElsePart ()
+	void ThrowAway ()
 	{
 		move.AddComponent<Rigidbody> ();
 		move.GetComponent<Rigidbody> ().AddForce (-transform.forward * 10);
