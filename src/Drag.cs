@@ -655,9 +655,9 @@ public class Drag : MonoBehaviour
                                 // After tilt1 is dropped, the three nail_ colliders are armed in
                                 // turn. The hint move inside the loop repeats the same position
                                 // each time.
-                                for (int get = 1; get <= 3; get++)
+                                for (int i = 1; i <= 3; i++)
                                 {
-                                    GameObject.Find("nail_" + get).GetComponent<BoxCollider>().enabled = true;
+                                    GameObject.Find("nail_" + i).GetComponent<BoxCollider>().enabled = true;
                                     GameObject.Find("hands").transform.position = new Vector2(-4.23f, -2.05f);
                                 }
                             }
@@ -691,9 +691,9 @@ public class Drag : MonoBehaviour
                                     // Colliders are enabled by name through Find. A nail object
                                     // that is inactive or already destroyed is not found and makes
                                     // this throw.
-                                    for (int get = 1; get <= 3; get++)
+                                    for (int i = 1; i <= 3; i++)
                                     {
-                                        GameObject.Find("nail_" + get).GetComponent<BoxCollider>().enabled = true;
+                                        GameObject.Find("nail_" + i).GetComponent<BoxCollider>().enabled = true;
                                     }
                                 }
                             }
