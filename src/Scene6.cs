@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using DG.Tweening;
 /// <summary>
 /// Intro bubble runs at start. The match, food and meat steps are started by button and drag
 /// handlers that are not in this class.
@@ -215,7 +216,7 @@ public class Scene6 : MonoBehaviour
 		yield return new WaitForSeconds (0.5f);
 		// The meat button jumps to its slot with jump power 2, 3 jumps and 2 s duration. Its
 		// earlier slide in meat_buton sent it off screen to x = -8.
-		DG.Tweening.ShortcutExtensions.DOJump (GameObject.Find ("meat-button").transform, new Vector3 (-4.01f, 0.06f, 0), 2, 3, 2, false);
+		GameObject.Find ("meat-button").transform.DOJump (new Vector3 (-4.01f, 0.06f, 0), 2, 3, 2, false);
 	}
 	public void popfun_call1()
 	{

@@ -13,7 +13,7 @@ public class Scene7 : MonoBehaviour
 	public Vector3[] initialPosition;
 
 	public GameObject peoples;
-	int p;
+	int presses;
 	public static bool _setObj;
 
 	public static bool getBack;
@@ -27,8 +27,8 @@ public class Scene7 : MonoBehaviour
 		iTween.ScaleTo(GameObject.Find ("back"), iTween.Hash ("Scale", new Vector3(0.68f, 0.68f, 1), "time", 0.5f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong));
 
 		GameManager.Instance.bal_int = 0;
-		// p counts presses on ball_1. The ball unlocks the next step at exactly 6 presses.
-		p = 0;
+		// Counts the presses on ball_1. The ball unlocks the next step at exactly 6 presses.
+		presses = 0;
 		StartCoroutine ("popup_fun");
 	}
 	
@@ -64,7 +64,7 @@ public class Scene7 : MonoBehaviour
 			
 			// Each tap spawns a new copy of the food item. Tapping the same button again spawns
 			// another copy.
-			GameObject getLis=Instantiate(foodItem[bt]);
+			Instantiate(foodItem[bt]);
 			GameObject.Find("grid_snd").GetComponent<AudioSource>().Play();
 		}
 		else
@@ -102,7 +102,7 @@ public class Scene7 : MonoBehaviour
 	//Handles the pointer down event
 	IEnumerator Actiondown()
 	{
-		p++;
+		presses++;
 		Debug.Log("down");
 		yield return new WaitForSeconds(0.2f);
 		// The press animation plays on every press. ActionUp turns it off again 0.2 s after
@@ -110,7 +110,7 @@ public class Scene7 : MonoBehaviour
 		GameObject.Find("ball_1").GetComponent<Animator>().enabled=true;
 		// After the sixth press, the hand is moved off screen and ball_1 is locked. The second
 		// ball and its arrows are then enabled, 0.4 s later.
-		if(p == 6){
+		if(presses == 6){
 			GameObject.Find("hand1").transform.position = new Vector2 (-8, -2.09f);
 			GameObject.Find("ball_1").GetComponent<Animator>().enabled=false;
 			GameObject.Find("ball_1").GetComponent<tk2dButton>().enabled=false;
