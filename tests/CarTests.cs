@@ -7,7 +7,7 @@ using static Stage;
 
 public class CarTests
 {
-	static GameObject sw;
+	static GameObject switchBtn;
 
 	static T Get<T> (string n) => Find (n).GetComponent<T> ();
 
@@ -62,9 +62,9 @@ public class CarTests
 			s.oil_bar = Make ("oil_bar");
 			Stage.Obj ("bar", s.oil_bar.transform, 0, 0, typeof (Image)).GetComponent<Image> ().fillAmount = 0;
 			s.oil_bar.SetActive (false);
-			sw = s.switchBtn = Stage.Button ("switch", m, "_onMachine", false);
-			sw.AddComponent<SpriteRenderer> ();
-			sw.transform.position = new Vector3 (4, 3, 0);
+			switchBtn = s.switchBtn = Stage.Button ("switch", m, "_onMachine", false);
+			switchBtn.AddComponent<SpriteRenderer> ();
+			switchBtn.transform.position = new Vector3 (4, 3, 0);
 			string[] msg = "dent_remover dust_remover oil_buton rail_buton _renderActive".Split ();
 			for (int i = 0; i < 5; i++)
 				Stage.Button ("btn" + "12456" [i], m, msg [i]).transform.position = new Vector3 (-8, 0.9f, 0);
@@ -77,7 +77,7 @@ public class CarTests
 			dynamic It (string n, Type t, string machine, float x)
 			{
 				dynamic d = Item (n, x, t, typeof (SpriteRenderer), typeof (BoxCollider)).GetComponent<MonoBehaviour> ();
-				d.switchBtn = sw;
+				d.switchBtn = switchBtn;
 				d.machine = Find (machine);
 				d.rotater = rot;
 				d._sound = Get<AudioSource> ("dent_snd");
@@ -137,9 +137,9 @@ public class CarTests
 		Stage.Tap (Find ("btn1"));
 		Host.Run (3);
 		foreach (string b in new [] { "btn2", "btn4" }) {
-			Stage.Tap (sw);
+			Stage.Tap (switchBtn);
 			Host.Run (8);
-			Stage.Tap (sw);
+			Stage.Tap (switchBtn);
 			Host.Run (8);
 			Stage.Tap (Find (b));
 			Host.Run (3);
@@ -148,7 +148,7 @@ public class CarTests
 		Host.Run (6);
 		Stage.Tap (Find ("btn4"));
 		Host.Run (2.5);
-		Stage.Tap (sw);
+		Stage.Tap (switchBtn);
 		RotatorZ r = Get<RotatorZ> ("rotater");
 		float z = r.transform.localEulerAngles.z;
 		Host.Run (11);
@@ -168,19 +168,19 @@ public class CarTests
 	{
 		BuildScene2 ();
 		string[] s = "dent_remover dent-2 dent-3 btn2 dust_remover dt3 dt4 btn4".Split ();
-		tk2dButton b = sw.GetComponent<tk2dButton> ();
+		tk2dButton b = switchBtn.GetComponent<tk2dButton> ();
 		for (int k = 0; k < 8; k += 4) {
 			GameObject a = Find (s [k + 1]);
 			Find ("main_obj").SendMessage (s [k]);
 			Host.Run (3);
 			Assert.Same (a, b.targetObject);
-			Stage.Tap (sw);
+			Stage.Tap (switchBtn);
 			Host.Run (8);
 			Assert.False (a.activeSelf);
 			Assert.Same (Find (s [k + 2]), b.targetObject);
 			Assert.True (b.enabled);
 			At (Find (s [k + 3]), -8, 0.9f);
-			Stage.Tap (sw);
+			Stage.Tap (switchBtn);
 			Host.Run (8);
 			At (Find (s [k + 3]), -4.15f, 0.9f);
 			Assert.False (b.enabled);
