@@ -26,6 +26,14 @@ public class ColliderScript : MonoBehaviour
        
     }
     /// <summary>
+    /// A rubbing sound keeps playing through the steps of contact instead of restarting on each.
+    /// </summary>
+    void PlayUnlessPlaying(string sound)
+    {
+        AudioSource source = GameObject.Find(sound).GetComponent<AudioSource>();
+        if (!source.isPlaying) source.Play();
+    }
+    /// <summary>
     /// Unity runs trigger callbacks declared as IEnumerator as coroutines, so the waits here delay
     /// later steps without blocking the frame.
     /// </summary>
@@ -55,7 +63,7 @@ public class ColliderScript : MonoBehaviour
         
         if (col.gameObject.tag == "dust_tag")
         {
-            if (!GameObject.Find("dent_snd").GetComponent<AudioSource>().isPlaying) GameObject.Find("dent_snd").GetComponent<AudioSource>().Play();
+            PlayUnlessPlaying("dent_snd");
             // Setting RGB to 1 resets any tint on the sprite; only alpha carries progress.
             col.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, col.gameObject.GetComponent<SpriteRenderer>().color.a - .005f);
             col.gameObject.transform.GetChild(0).transform.gameObject.SetActive(false);
@@ -124,7 +132,7 @@ public class ColliderScript : MonoBehaviour
             GameObject.Find("hand").transform.position = new Vector2(-8f, 0.415f);
 
             col.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, col.gameObject.GetComponent<SpriteRenderer>().color.a - .005f);
-            if (!GameObject.Find("dirt_snd").GetComponent<AudioSource>().isPlaying) GameObject.Find("dirt_snd").GetComponent<AudioSource>().Play();
+            PlayUnlessPlaying("dirt_snd");
             if (col.gameObject.GetComponent<SpriteRenderer>().color.a < 0)
             {
                 col.gameObject.GetComponent<BoxCollider>().enabled = false;
@@ -198,7 +206,7 @@ public class ColliderScript : MonoBehaviour
         {
             GameObject.Find("hand").transform.position = new Vector2(-8f, 0.415f);
             col.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, col.gameObject.GetComponent<SpriteRenderer>().color.a - .005f);
-            if (!GameObject.Find("dirt_snd").GetComponent<AudioSource>().isPlaying) GameObject.Find("dirt_snd").GetComponent<AudioSource>().Play();
+            PlayUnlessPlaying("dirt_snd");
 
             if (col.gameObject.GetComponent<SpriteRenderer>().color.a < 0)
             {
@@ -226,7 +234,7 @@ public class ColliderScript : MonoBehaviour
 
 
             col.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, col.gameObject.GetComponent<SpriteRenderer>().color.a - .005f);
-            if (!GameObject.Find("dirt_snd").GetComponent<AudioSource>().isPlaying) GameObject.Find("dirt_snd").GetComponent<AudioSource>().Play();
+            PlayUnlessPlaying("dirt_snd");
             if (col.gameObject.GetComponent<SpriteRenderer>().color.a < 0)
             {
                 Destroy(GameObject.Find("pimpl-2").GetComponent<Drag>());
@@ -250,7 +258,7 @@ public class ColliderScript : MonoBehaviour
 
 
             col.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, col.gameObject.GetComponent<SpriteRenderer>().color.a - .005f);
-            if (!GameObject.Find("dirt_snd").GetComponent<AudioSource>().isPlaying) GameObject.Find("dirt_snd").GetComponent<AudioSource>().Play();
+            PlayUnlessPlaying("dirt_snd");
             if (col.gameObject.GetComponent<SpriteRenderer>().color.a < 0)
             {
                 Destroy(GameObject.Find("tube-1").GetComponent<Drag>());
@@ -274,7 +282,7 @@ public class ColliderScript : MonoBehaviour
 
 
             col.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, col.gameObject.GetComponent<SpriteRenderer>().color.a - .005f);
-            if (!GameObject.Find("dirt_snd").GetComponent<AudioSource>().isPlaying) GameObject.Find("dirt_snd").GetComponent<AudioSource>().Play();
+            PlayUnlessPlaying("dirt_snd");
            
             if (col.gameObject.GetComponent<SpriteRenderer>().color.a < 0)
             {
